@@ -223,7 +223,7 @@ public class Equipment : MonoBehaviour {
             if (gameObject.name == "radio_transmitter" && Load_Prefs.quest[18] == 1)
             {
                 GameObject Quest_ManagerObj = GameObject.Find("Quest_Manager");
-                Quest_ManagerObj.GetComponent<Quest_Manager>().Quest_Done(18);
+                Quest_ManagerObj.GetComponent<Quest_Manager>().Quest_Done(18, 0);
             }
         }
         else

@@ -1,0 +1,88 @@
+using UnityEngine;
+using UnityEngine.UI;
+using System.Collections.Generic;
+using Lean.Localization;
+
+/// <summary>
+/// The shelter's manager: prices, keycards, sounds, the resource HUD and the chat panel.
+/// </summary>
+public class GameManager : MonoBehaviour {
+	
+	public int cost_medicine;
+	public int cost_water;
+	public int cost_food;
+	public int cost_garbage;
+	public int cost_weapons;
+	public int cost_generator;
+	public int cost_rooms_water;
+	public int cost_rooms_food;
+	public int cost_radio_transmitter;
+	public int cost_satellite_receiver;
+	
+	public GameObject card_green;
+	public GameObject card_red;
+	public GameObject card_blue;
+	
+	public AudioSource sfx;
+	public AudioSource sfx2;
+	public AudioClip cash;
+	public AudioClip change_status;
+	
+	[HideInInspector]
+	public GameObject cur_select_equipment;
+	
+	public static bool light_MilBase;
+	public static int[] s_mission = new int[4]; // Одно задание на каждого выжившего
+	public static int start_position_specific;
+	
+	public Text res_medicine_Text;
+	public Text res_water_Text;
+	public Text res_food_Text;
+	public Text res_garbage_Text;
+	
+	//панель чата и шаблон строки
+	public GameObject chatPanel;
+	public GameObject textObject;
+	
+	private int maxMessages = 25;
+	private List<Message> messageList = new List<Message>();
+	
+	void Start () {
+		Update_UI_Res();
+	}
+	
+	public void Update_UI_Res () {
+		res_medicine_Text.text = "" + Load_Prefs.res_medicine;
+		res_water_Text.text = "" + Load_Prefs.res_water;
+		res_food_Text.text = "" + Load_Prefs.res_food;
+		res_garbage_Text.text = "" + Load_Prefs.res_garbage;
+	}
+	
+	/// <summary>
+	/// Adds one chat line of three parts, each in its own colour; text1 is a phrase name and is
+	/// translated. The oldest line goes once maxMessages are shown.
+	/// </summary>
+	public void SendMessageToChat (Color color1, string text1, Color color2, string text2, Color color3, string text3) {
+		if (messageList.Count >= maxMessages) {
+			Destroy(messageList[0].textObject.gameObject);
+			messageList.RemoveAt(0);
+		}
+		
+		Message newMessage = new Message();
+		newMessage.text = "<color=#" + ColorUtility.ToHtmlStringRGBA(color1) + ">" + LeanLocalization.GetTranslationText(text1) + "</color>"
+			+ "<color=#" + ColorUtility.ToHtmlStringRGBA(color2) + ">" + text2 + "</color>"
+			+ "<color=#" + ColorUtility.ToHtmlStringRGBA(color3) + ">" + text3 + "</color>";
+		
+		GameObject newText = Instantiate(textObject, chatPanel.transform);
+		newMessage.textObject = newText.GetComponent<Text>();
+		newMessage.textObject.text = newMessage.text;
+		
+		messageList.Add(newMessage);
+	}
+	
+	public void Hide_NPC_Spawners () {
+		foreach (Spawner spawner in FindObjectsOfType<Spawner>()) {
+			spawner.gameObject.SetActive(false);
+		}
+	}
+}
