@@ -169,21 +169,19 @@ public class Game_Manager_Menu : MonoBehaviour {
 		if (Post_Processing_Toggle.isOn) {
 			foreach (var comp in posts_proc_scripts) {
 				comp.enabled = true;
-				// The setting is stored inside the loop, so with no PostProcessingBehaviour in the
-				// scene the choice is not saved.
-				Load_Prefs.check_Post_Processing = 1;
-				PlayerPrefs.SetInt ("check_Post_Processing", Load_Prefs.check_Post_Processing);
-				PlayerPrefs.Save ();
 			}
+			Load_Prefs.check_Post_Processing = 1;
+			PlayerPrefs.SetInt ("check_Post_Processing", Load_Prefs.check_Post_Processing);
+			PlayerPrefs.Save ();
 		}
 
 		if (!Post_Processing_Toggle.isOn) {
 			foreach (var comp in posts_proc_scripts) {
 				comp.enabled = false;
-				Load_Prefs.check_Post_Processing = 0;
-				PlayerPrefs.SetInt ("check_Post_Processing", Load_Prefs.check_Post_Processing);
-				PlayerPrefs.Save ();
 			}
+			Load_Prefs.check_Post_Processing = 0;
+			PlayerPrefs.SetInt ("check_Post_Processing", Load_Prefs.check_Post_Processing);
+			PlayerPrefs.Save ();
 		}
 
 

@@ -27,16 +27,15 @@ public class Health_Bar_Enemy : MonoBehaviour {
 
 		if (!shelter) {
 
-			// full_health is taken before the quest zombies are set to 950, so their bar can start
-			// wider than full, e.g. 950 over 500 gives a scale of 1.9.
-			full_health = enemy.GetComponent<CharacterDamage>().hitPoints;
-
 			if (enemy.name == "Zombie_New_quest_8" || enemy.name == "Zombie_New_quest_9") {
 				cur_health = 950;
 				enemy.GetComponent<CharacterDamage>().hitPoints = cur_health;
 			} else {
 				cur_health = enemy.GetComponent<CharacterDamage>().hitPoints;
 			}
+
+			// full_health is taken after the quest zombies are set to 950, so every bar starts full.
+			full_health = enemy.GetComponent<CharacterDamage>().hitPoints;
 
 			// The bar width is current over starting hit points, e.g. 30 of 120 gives 0.25.
 			pivot_health.transform.localScale = new Vector3(enemy.GetComponent<CharacterDamage>().hitPoints/full_health,1,1 );

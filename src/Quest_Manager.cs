@@ -54,13 +54,13 @@ public class Quest_Manager : MonoBehaviour {
 		if (Load_Prefs.quest[19] == 1) {
 			// Kill counters are not saved, so quests 19 and 23 restart from zero in every scene
 			// load.
-			quest_txt[1].text = "" + LeanLocalization.GetTranslationText("q19") + " " + 0 + "/100)";
+			quest_txt[1].text = "" + LeanLocalization.GetTranslationText("q19") + " (" + 0 + "/100)";
 			kill_Q19_check = false;
 		}
 		
 		// Задание 23 - ЭВАКУАЦИЯ (УБЕЙ 200 морлоков)
 		if (Load_Prefs.quest[23] == 1) {
-			quest_txt[0].text = "" + LeanLocalization.GetTranslationText("q23") + " " + 0 + "/200)";
+			quest_txt[0].text = "" + LeanLocalization.GetTranslationText("q23") + " (" + 0 + "/200)";
 			kill_Q23_check = false;
 		}
 	}
@@ -97,8 +97,8 @@ public class Quest_Manager : MonoBehaviour {
 			}
 			// This only rewrites the text when it differs, which keeps the zero-kill text in place
 			// after another method has overwritten the slot.
-			if (kill_Q19 == 0 && quest_txt[1].text != "" + LeanLocalization.GetTranslationText("q19") + " " + 0 + "/100)") {
-				quest_txt[1].text = "" + LeanLocalization.GetTranslationText("q19") + " " + 0 + "/100)";
+			if (kill_Q19 == 0 && quest_txt[1].text != "" + LeanLocalization.GetTranslationText("q19") + " (" + 0 + "/100)") {
+				quest_txt[1].text = "" + LeanLocalization.GetTranslationText("q19") + " (" + 0 + "/100)";
 			}
 		}
 		
@@ -112,8 +112,8 @@ public class Quest_Manager : MonoBehaviour {
 					Quest_Done(23,0);
 				}
 			}
-			if (kill_Q23 == 0 && quest_txt[0].text != "" + LeanLocalization.GetTranslationText("q23") + " " + 0 + "/200)") {
-				quest_txt[0].text = "" + LeanLocalization.GetTranslationText("q23") + " " + 0 + "/200)";
+			if (kill_Q23 == 0 && quest_txt[0].text != "" + LeanLocalization.GetTranslationText("q23") + " (" + 0 + "/200)") {
+				quest_txt[0].text = "" + LeanLocalization.GetTranslationText("q23") + " (" + 0 + "/200)";
 			}
 		}
 		
