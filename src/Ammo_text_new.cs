@@ -26,6 +26,8 @@ public class Ammo_text_new : MonoBehaviour
 		GameObject CurrentWeapon = FPS_Weapons.GetComponent<PlayerWeapons> ().weaponOrder [num_weapon];
 		CurrentWeaponBehaviorComponent = CurrentWeapon.GetComponent<WeaponBehavior> ();
 		uiTextComponent = GetComponent<TextMeshProUGUI>();
+		CurrentWeaponBehaviorComponent.ammo = Load_Prefs.ammo [num_weapon - 1];
+		CurrentWeaponBehaviorComponent.bulletsLeft = Load_Prefs.ammo_left [num_weapon - 1];
 
 		if (CurrentWeaponBehaviorComponent.haveWeapon) {
 			if (CurrentWeaponBehaviorComponent.doReload) {
@@ -46,8 +48,6 @@ public class Ammo_text_new : MonoBehaviour
 		} else {
 			uiTextComponent.text = "";
 		}
-		CurrentWeaponBehaviorComponent.ammo = Load_Prefs.ammo [num_weapon - 1];
-		CurrentWeaponBehaviorComponent.bulletsLeft = Load_Prefs.ammo_left [num_weapon - 1];
 	}
 
 	// Update is called once per frame
