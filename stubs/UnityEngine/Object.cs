@@ -28,17 +28,13 @@ namespace UnityEngine
 			if (obj) Host.destroyQueue.Add((obj, Time.time + t));
 		}
 
-		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
-		{
-			T clone = Instantiate(original, (Transform)null);
-			Transform t = clone is GameObject g ? g.transform : ((Component)(Object)clone).transform;
-			t.position = position;
-			t.rotation = rotation;
-			return clone;
-		}
+		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object =>
+			Instantiate(original, null, t => { t.position = position; t.rotation = rotation; });
+
+		public static T Instantiate<T>(T original, Transform parent) where T : Object => Instantiate(original, parent, null);
 
 		/// <summary>Clones a GameObject (or a component's GameObject) with its components and children; references inside the copy are pointed at the copy.</summary>
-		public static T Instantiate<T>(T original, Transform parent) where T : Object
+		static T Instantiate<T>(T original, Transform parent, Action<Transform> place) where T : Object
 		{
 			GameObject source = original as GameObject ?? ((Component)(Object)original).gameObject;
 			var map = new Dictionary<Object, Object>();
@@ -46,6 +42,7 @@ namespace UnityEngine
 			copy.name = source.name + "(Clone)";
 			foreach (var pair in map)
 				if (pair.Value is Component c && !(c is Transform)) Remap(c, map);
+			place?.Invoke(copy.transform);
 			Host.Refresh(copy);
 			return (T)map[original];
 		}
