@@ -48,13 +48,16 @@ static class Program
 		GameObject camera = Make("Main Camera", null, typeof(Camera), typeof(CameraControl));
 		camera.tag = "MainCamera";
 		camera.GetComponent<CameraControl>().playerObj = player;
+		// The weapons wake once numbered, as a loaded scene's do.
 		GameObject weapons = Make("FPS Weapons", null, typeof(PlayerWeapons));
+		weapons.SetActive(false);
 		weapons.GetComponent<PlayerWeapons>().weaponOrder = Enumerable.Range(0, 8).Select(i =>
 		{
-			GameObject weapon = Make("weapon " + i, weapons, typeof(WeaponBehavior));
-			weapon.GetComponent<WeaponBehavior>().weaponNumber = i;
+			GameObject weapon = Make("weapon " + i, weapons);
+			weapon.AddComponent<WeaponBehavior>().weaponNumber = i;
 			return weapon;
 		}).ToArray();
+		weapons.SetActive(true);
 		Make("Enviro Sky", null, typeof(EnviroSky));
 
 		gameManager = Make("GameManager", null, typeof(AudioSource), typeof(GameManager)).GetComponent<GameManager>();

@@ -96,12 +96,14 @@ public abstract class SceneTest
 	protected static Quest_Manager Quests(params int[] packs) =>
 		Build<Quest_Manager>("Quest_Manager", q => q.num_quest_pack = packs, 3, typeof(AudioSource), typeof(Animator));
 
-	/// <summary>"FPS Weapons" with weaponOrder 0..7, weapon i numbered i.</summary>
+	/// <summary>"FPS Weapons" with weaponOrder 0..7, weapon i numbered i before it wakes.</summary>
 	protected static PlayerWeapons Weapons()
 	{
 		PlayerWeapons weapons = Add<PlayerWeapons>("FPS Weapons");
-		weapons.weaponOrder = Enumerable.Range(0, 8).Select(i => Add<WeaponBehavior>("weapon " + i, weapons.gameObject).gameObject).ToArray();
-		foreach (GameObject w in weapons.weaponOrder) w.GetComponent<WeaponBehavior>().weaponNumber = Array.IndexOf(weapons.weaponOrder, w);
+		weapons.gameObject.SetActive(false);
+		weapons.weaponOrder = Enumerable.Range(0, 8).Select(i => Make("weapon " + i, weapons.gameObject)).ToArray();
+		foreach (GameObject w in weapons.weaponOrder) w.AddComponent<WeaponBehavior>().weaponNumber = Array.IndexOf(weapons.weaponOrder, w);
+		weapons.gameObject.SetActive(true);
 		return weapons;
 	}
 }

@@ -76,6 +76,21 @@ public class WeaponsAndLevelTests : SceneTest
 	}
 
 	[Fact]
+	public void SavedWeaponsComeBackOwnedWithTheirUpgradedDamage()
+	{
+		PlayerPrefs.SetInt("w_2", 3);
+		PlayerPrefs.SetInt("w_6", 2);
+		Host.Boot();
+		UI_Weapons_Table shop = Shop(0);
+		string Damage(string button)
+		{
+			shop.Position_Frame(Make(button));
+			return shop.panel_buy.activeSelf ? "for sale" : Txt(shop.damage_num_Text);
+		}
+		Assert.Equal(new[] { "damage : 2", "damage : 5", "for sale" }, new[] { "pistol", "Grenade", "bow" }.Select(Damage));
+	}
+
+	[Fact]
 	public void WeaponBarMarksOwnedWeaponsTheCurrentOneAndTheirStatus()
 	{
 		PlayerWeapons weapons = Weapons();
