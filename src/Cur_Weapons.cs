@@ -154,11 +154,14 @@ public class Cur_Weapons : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Unlike Show_Current_Weapon, this has no guard: currentWeapon must already be above 0, and
-	/// Start must already have run.
+	/// Redraws the badges for the new levels, then highlights the current weapon. Weapon 0 has no
+	/// marker, so it is not highlighted. Start must already have run.
 	/// </summary>
 	public void Update_Status_Weapon(){
 		Hide_All_markers ();
+		if (FPS_Weapons.GetComponent<PlayerWeapons>().currentWeapon == 0) {
+			return;
+		}
 		weapons_marker[FPS_Weapons.GetComponent<PlayerWeapons>().currentWeapon - 1].GetComponent<Image>().transform.localScale
 			= new Vector2(1.2f, 1.2f);
 		foreach (Transform markers in weapons_marker[FPS_Weapons.GetComponent<PlayerWeapons>().currentWeapon - 1].transform) {

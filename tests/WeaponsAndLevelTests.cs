@@ -28,6 +28,8 @@ public class WeaponsAndLevelTests : SceneTest
 		{
 			foreach (var f in typeof(UI_Weapons_Table).GetFields().Where(f => f.Name.EndsWith("_Text") || f.Name == "state_txt"))
 				f.SetValue(s, Make(f.Name, s.gameObject, typeof(Text)));
+			s.Status_back = Make("Status_back", s.gameObject, typeof(Image));
+			s.status_panel = Images("status", s.gameObject);
 			s.cost_buy = new[] { 10, 20, 25, 40, 50, 60, 70 };
 			s.cost_ammo = new[] { 1, 2, 3, 4, 5, 6, 7 };
 			s.yes = new Color(0, 1, 0);
@@ -293,6 +295,21 @@ public class WeaponsAndLevelTests : SceneTest
 		Assert.Equal(shop.no, shop.cost_weapon_up_Text.GetComponent<Text>().color);
 		shop.Upgrade_Weapon();
 		Assert.Equal((14, 4, 4), (Load_Prefs.res_garbage, Load_Prefs.weapon[2], PlayerPrefs.GetInt("w_2")));
+	}
+
+	[Fact]
+	public void UpgradeWithNoWeaponHeldRunsToTheEnd()
+	{
+		Load_Prefs.weapon[2] = 4;
+		GameObject badge = Make("status_1", Bar().weapons_marker[2], typeof(Image));
+		UI_Weapons_Table shop = Shop(100);
+		shop.cost_buy[2] = 40;
+		W(3).damage = 12;
+		shop.Position_Frame(Make("pistol"));
+		shop.Upgrade_Weapon();
+		Assert.Equal((77, 5, 13f, 5), (Load_Prefs.res_garbage, Load_Prefs.weapon[2], W(3).damage, Load_Prefs.status_weapon[2]));
+		Assert.True(badge.activeSelf && shop.status_panel[2].activeSelf);
+		Assert.Equal("24", Txt(shop.cost_weapon_up_Text));
 	}
 
 	[Fact]
