@@ -46,9 +46,32 @@ public class GameManager : MonoBehaviour {
 	
 	private int maxMessages = 25;
 	private List<Message> messageList = new List<Message>();
+	private float order_second;
 	
 	void Start () {
 		Update_UI_Res();
+	}
+	
+	/// <summary>
+	/// Runs the survivors' orders down one second of play at a time; an order that reaches 0 ends,
+	/// so the survivor's order menu comes back.
+	/// </summary>
+	void Update () {
+		order_second += Time.deltaTime;
+		while (order_second >= 1f) {
+			order_second -= 1f;
+			for (int n = 0; n < s_mission.Length; n++) {
+				if (s_mission[n] > 0) {
+					s_mission[n]--;
+					Load_Prefs.survivors[n, 6] = s_mission[n];
+					if (s_mission[n] == 0) {
+						Load_Prefs.survivors[n, 5] = 0;
+						PlayerPrefs.SetInt("survivors_" + n + "_" + 5, Load_Prefs.survivors[n, 5]);
+						PlayerPrefs.SetInt("survivors_" + n + "_" + 6, Load_Prefs.survivors[n, 6]);
+					}
+				}
+			}
+		}
 	}
 	
 	public void Update_UI_Res () {

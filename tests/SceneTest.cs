@@ -20,6 +20,8 @@ public abstract class SceneTest
 		PlayerPrefs.DeleteAll();
 		Host.Boot();
 		LevelLoadFade.load_level_fade = false;
+		GameManager.s_mission = new int[4];
+		GameManager.start_position_specific = 0;
 		LeanLocalization.CurrentLanguage = "English";
 		LeanLocalization.check_change_lang = false;
 	}

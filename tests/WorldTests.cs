@@ -40,6 +40,31 @@ public class WorldTests : SceneTest
 	}
 
 	[Fact]
+	public void EachOrderRunsDownOnItsOwnAndEnds()
+	{
+		Manager();
+		Load_Prefs.surv_time_order = 1;
+		Orders Survivor(int n) => Build<Orders>("Orders " + n, x =>
+		{
+			Load_Prefs.survivors[n, 0] = 1;
+			x.NPC_num = n;
+			x.mission_txt = Enumerable.Range(0, 4).Select(i => TmpChild("m" + i, x)).ToArray();
+		});
+		Orders first = Survivor(0), second = Survivor(1);
+		Survivor(2);
+		Frames();
+		first.Mission(2);
+		Frames(40, 0.5f);
+		second.Mission(3);
+		Frames(82, 0.5f);
+		Assert.Equal(new[] { 0, 19, 0, 0 }, GameManager.s_mission);
+		Assert.Equal(new[] { 0, 0, 3, 19, 0, 0 }, new[] { 0, 1, 2 }.SelectMany(n => new[] { Load_Prefs.survivors[n, 5], Load_Prefs.survivors[n, 6] }));
+		Assert.Equal((0, 0), (PlayerPrefs.GetInt("survivors_0_5"), PlayerPrefs.GetInt("survivors_0_6")));
+		Assert.True(first.order_list_1.activeSelf);
+		Assert.Equal("0:19", Tmp(second.mission_txt[2]));
+	}
+
+	[Fact]
 	public void ZombieLookIsRandomAndRescuedSurvivorIsSavedDressedAndLevelsUp()
 	{
 		Add<EnviroSky>("Enviro Sky");
