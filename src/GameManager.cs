@@ -34,6 +34,7 @@ public class GameManager : MonoBehaviour {
 	public static bool light_MilBase;
 	public static int[] s_mission = new int[4]; // Одно задание на каждого выжившего
 	public static int start_position_specific;
+	public Transform[] start_positions = new Transform[0];
 	
 	public Text res_medicine_Text;
 	public Text res_water_Text;
@@ -50,6 +51,10 @@ public class GameManager : MonoBehaviour {
 	
 	void Start () {
 		Update_UI_Res();
+		// The start point chosen in the location menu; the shelter has none, and 0 keeps the scene's place.
+		if (start_position_specific > 0 && start_position_specific <= start_positions.Length) {
+			GameObject.Find("FPS Player").transform.position = start_positions[start_position_specific - 1].position;
+		}
 	}
 	
 	/// <summary>

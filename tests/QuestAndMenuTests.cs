@@ -29,6 +29,27 @@ public class QuestAndMenuTests : SceneTest
 	}
 
 	[Fact]
+	public void ChosenStartPointPlacesThePlayerInTheLocation()
+	{
+		Vector3 Arrive()
+		{
+			FPSPlayer player = Player();
+			player.transform.position = new Vector3(9, 0, 9);
+			Transform[] points = Enumerable.Range(1, 3).Select(i => Make("start " + i).transform).ToArray();
+			for (int i = 0; i < 3; i++) points[i].position = new Vector3(i + 1, 0, 0);
+			Manager().start_positions = points;
+			Frames();
+			Vector3 at = player.transform.position;
+			Host.Clear();
+			return at;
+		}
+		Assert.Equal(new Vector3(9, 0, 9), Arrive());
+		Add<But_Play>("play").position_specific(2);
+		Host.Clear();
+		Assert.Equal(new Vector3(2, 0, 0), Arrive());
+	}
+
+	[Fact]
 	public void PlayButtonsLoadLevelsAndCloseTheMenu()
 	{
 		Player();
