@@ -123,7 +123,11 @@ static class Program
 
 		Console.WriteLine("> level-up screen: buy water");
 		levelUpScreen.SetActive(true);
-		levelUp.water_res();
+		// The engine delivers a click only to an interactable button; the screen locks them while there are no survival points.
+		if (levelUp.buttons[1].interactable)
+			levelUp.water_res();
+		else
+			Console.WriteLine("  the water button is locked");
 		Frames(2);
 		Console.WriteLine("  " + levelUp.survival_points_TMP.text + ", water " + levelUp.water_res_TMP.text);
 
