@@ -24,6 +24,9 @@ public class ShelterTests : SceneTest
 
 	static Material Mat<T>(T c) where T : Component => c.GetComponent<MeshRenderer>().sharedMaterials[0];
 
+	static TextMesh PriceTag(System.Action<Cost> choose) =>
+		Build<Cost>("price", c => { choose(c); c.normal_color = Green; c.second_color = Red; }, 4, typeof(TextMesh)).GetComponent<TextMesh>();
+
 	static Equipment Equip(string name) => Build<Equipment>(name, e => { e.Out_Line_Size = 2; e.color1 = Red; e.GetComponent<MeshRenderer>().sharedMaterials = new[] { new Material() }; }, 4, typeof(MeshRenderer));
 
 	[Fact]
@@ -180,8 +183,7 @@ public class ShelterTests : SceneTest
 		gm.cost_water = 10;
 		Load_Prefs.eq_water = 2;
 		Load_Prefs.res_garbage = 11;
-		Cost cost = Build<Cost>("price", c => { c.cost_water = true; c.normal_color = Green; c.second_color = Red; }, 4, typeof(TextMesh));
-		TextMesh tm = cost.GetComponent<TextMesh>();
+		TextMesh tm = PriceTag(c => c.cost_water = true);
 		Assert.Equal("12", tm.text);
 		Assert.Equal(Red, tm.color);
 		Load_Prefs.res_garbage = 12;
@@ -270,8 +272,7 @@ public class ShelterTests : SceneTest
 		Load_Prefs.res_garbage = 22;
 		Load_Prefs.res_water = 5;
 		Load_Prefs.res_food = 5;
-		System.Func<System.Action<Cost>, TextMesh> tag = f => Build<Cost>("price", c => { f(c); c.normal_color = Green; c.second_color = Red; }, 4, typeof(TextMesh)).GetComponent<TextMesh>();
-		TextMesh radio = tag(c => c.cost_radio_transmitter = true), water = tag(c => c.cost_rooms_water = true), food = tag(c => c.cost_rooms_food = true);
+		TextMesh radio = PriceTag(c => c.cost_radio_transmitter = true), water = PriceTag(c => c.cost_rooms_water = true), food = PriceTag(c => c.cost_rooms_food = true);
 		Assert.Equal(new[] { "23", "5", "6" }, new[] { radio.text, water.text, food.text });
 		Assert.Equal(new[] { Red, Green, Red }, new[] { radio.color, water.color, food.color });
 
