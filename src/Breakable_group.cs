@@ -21,13 +21,13 @@ public class Breakable_group : MonoBehaviour
 	public void Activate_Destroy(int temp_group_num)
 	{
 		// FindObjectsOfTypeAll also returns inactive objects, so group members are matched whether
-		// active or not; any member can release its whole group.
+		// active or not, started or not; any member can release its whole group.
 		GameObject[] allObjs = Resources.FindObjectsOfTypeAll<GameObject>();
 
 		foreach (GameObject obj in allObjs){
 			if (obj.GetComponent<Breakable_group> ()) {
 				if (obj.GetComponent<Breakable_group> ().group_num == temp_group_num) {
-					obj.GetComponent<Breakable_group> ().rig.isKinematic = false;
+					obj.GetComponent<Rigidbody> ().isKinematic = false;
 				}
 			}
 		}

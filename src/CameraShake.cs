@@ -6,6 +6,7 @@ public class CameraShake : MonoBehaviour {
 	float endTime_;
 	float startTime_;
 	float check_amount_;
+	Vector3 offset_;
 
 	// Use this for initialization
 	void Awake(){
@@ -35,8 +36,12 @@ public class CameraShake : MonoBehaviour {
 			if (amount < 0f)
 				amount = 0f;
 			// No offset is applied while the game is paused.
-			if (Time.timeScale != 0)
-				transform.localPosition = transform.localPosition + Random.insideUnitSphere * amount;
+			// Each offset replaces the last one, so the camera shakes around its rest position.
+			if (Time.timeScale != 0) {
+				transform.localPosition -= offset_;
+				offset_ = Random.insideUnitSphere * amount;
+				transform.localPosition += offset_;
+			}
 			duration -= Time.deltaTime;
 			if (startTime_ < duration && amount < check_amount_)
 				amount += Time.deltaTime * 0.1f;
@@ -44,5 +49,7 @@ public class CameraShake : MonoBehaviour {
 				amount -= Time.deltaTime * 0.1f;
 			yield return null;
 		}
+		transform.localPosition -= offset_;
+		offset_ = Vector3.zero;
 	}
 }

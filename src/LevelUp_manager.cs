@@ -44,6 +44,7 @@ public class LevelUp_manager : MonoBehaviour
     private void OnEnable()
     {
         hint_back_img.SetActive(false);
+        check_hint = false;
         playerObj = Camera.main.transform.GetComponent<CameraControl>().playerObj;
         FPSPlayer_Component = playerObj.GetComponent<FPSPlayer>();
         FPSRigidBodyWalker = playerObj.GetComponent<FPSRigidBodyWalker>();

@@ -15,12 +15,12 @@ public class Load_Level : MonoBehaviour {
 	}
 
     /// <summary>
-    /// Fires on every physics step while inside the trigger; the fade flag keeps the load from
-    /// being started again while a load is already underway.
+    /// Fires on every physics step while inside the trigger; only the player starts the load, and
+    /// the fade flag keeps it from being started again while a load is already underway.
     /// </summary>
     void OnTriggerStay(Collider col)
     {
-        if (!LevelLoadFade.load_level_fade)
+        if (!LevelLoadFade.load_level_fade && col.gameObject.tag == "Player")
         {
             GameObject FPS_Player = GameObject.Find("FPS Player");
             FPS_Player.GetComponent<FPSPlayer>().Load_Level(load_level);

@@ -72,11 +72,11 @@ public class Particles_Trigger : MonoBehaviour {
 		
 		if (playerObj) {
 			gameObject.transform.position = playerObj.transform.position;
-		}
 		
-		// The offset is added after snapping to the player, so the emitter sits up_ps_y above the
-		// player every frame instead of drifting upward.
-		gameObject.transform.position = new Vector3 (gameObject.transform.position.x, gameObject.transform.position.y + up_ps_y, gameObject.transform.position.z);
+			// The offset is added after snapping to the player, so the emitter sits up_ps_y above the
+			// player every frame instead of drifting upward.
+			gameObject.transform.position = new Vector3 (gameObject.transform.position.x, gameObject.transform.position.y + up_ps_y, gameObject.transform.position.z);
+		}
 		
 		
 		

@@ -243,10 +243,12 @@ public class WorldTests : SceneTest
 		Assert.NotEqual(Vector3.zero, camera.transform.position);
 		Frames(17);
 		Vector3 stopped = camera.transform.position;
+		Assert.Equal(Vector3.zero, stopped);
 		Frames(5);
 		Assert.Equal(stopped, camera.transform.position);
 
 		camera.transform.position = Vector3.zero;
+		UnityEngine.Random.InitState(1);
 		CameraShake_zone zone = Build<CameraShake_zone>("Zone", z => { z.time_min = 1; z.time_max = 3; });
 		Frames(1, 0.5f);
 		Assert.InRange(zone.time_to_shake, 0.5f, 2.5f);
@@ -259,11 +261,15 @@ public class WorldTests : SceneTest
 	public void BreakableGroupIsReleasedTogether()
 	{
 		Breakable_group[] pieces = new[] { 1, 1, 2 }.Select(g => Build<Breakable_group>("piece", b => b.group_num = g, 4, typeof(Rigidbody))).ToArray();
+		Rigidbody unstarted = Build<Breakable_group>("unstarted piece", b => b.group_num = 1, 4, typeof(Rigidbody)).GetComponent<Rigidbody>();
+		unstarted.isKinematic = true;
+		unstarted.gameObject.SetActive(false);
 		Frames();
 		Assert.All(pieces, p => Assert.True(p.GetComponent<Rigidbody>().isKinematic));
 		pieces[1].gameObject.SetActive(false);
 		pieces[0].Activate_Destroy(1);
 		Assert.Equal(new[] { false, false, true }, pieces.Select(p => p.GetComponent<Rigidbody>().isKinematic));
+		Assert.False(unstarted.isKinematic);
 	}
 
 	[Fact]
