@@ -247,7 +247,6 @@ public class WorldTests : SceneTest
 		Frames(5);
 		Assert.Equal(stopped, camera.transform.position);
 
-		camera.transform.position = Vector3.zero;
 		UnityEngine.Random.InitState(1);
 		CameraShake_zone zone = Build<CameraShake_zone>("Zone", z => { z.time_min = 1; z.time_max = 3; });
 		Frames(1, 0.5f);
