@@ -4,7 +4,7 @@ using TMPro;
 
 public class Ammo_text_new : MonoBehaviour
 {
-	public int num_weapon = new int();
+	public int num_weapon;
 
 	public GameObject ammo_text;
 	GameObject FPS_Weapons;

@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class Breakable_group : MonoBehaviour
 {
-	public int group_num = new int();
+	public int group_num;
 	Rigidbody rig;
 	// Start is called before the first frame update
 	void Start()

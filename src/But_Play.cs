@@ -4,10 +4,6 @@ using UnityEngine.SceneManagement;
 using UnityEngine.EventSystems;
 
 public class But_Play : MonoBehaviour {
-    static But_Play() {
-    }
-
-
     public GameObject FPS_Player;
     public GameObject Location_Menu;
 

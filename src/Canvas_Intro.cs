@@ -2,10 +2,6 @@ using UnityEngine;
 
 public class Canvas_Intro : MonoBehaviour
 {
-	public Canvas_Intro()
-	{
-	}
-
 	void Start()
 	{
 		

@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.Rendering;
-using System;
 using TMPro;
 
 public class LevelText : MonoBehaviour
@@ -37,7 +36,7 @@ public class LevelText : MonoBehaviour
     void Start()
     {
 		check_temp = false;
-		for (Int32 i = 0; i < 4; i++)
+		for (int i = 0; i < 4; i++)
         {
 			// The order icons appear only if at least one slot meets both tests.
 			if(Load_Prefs.survivors[i,0] > 0 && Load_Prefs.survivors[i, 5] == 5)//lider
