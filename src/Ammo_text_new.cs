@@ -74,14 +74,14 @@ public class Ammo_text_new : MonoBehaviour
 					{	// Saves the particular ammo of the weapon used.
 						// Every change is written to PlayerPrefs and saved at once, so the count
 						// survives a restart.
-						Load_Prefs.ammo [num_weapon - 1] = (int)CurrentWeaponBehaviorComponent.ammo;
+						Load_Prefs.ammo [num_weapon - 1] = CurrentWeaponBehaviorComponent.ammo;
 						PlayerPrefs.SetInt ("w_a_" + (num_weapon - 1), Load_Prefs.ammo [num_weapon - 1]);
 						PlayerPrefs.Save ();
 
-						Load_Prefs.ammo_left [num_weapon - 1] = (int)CurrentWeaponBehaviorComponent.bulletsLeft;
+						Load_Prefs.ammo_left [num_weapon - 1] = CurrentWeaponBehaviorComponent.bulletsLeft;
 						PlayerPrefs.SetInt ("w_a_l_" + (num_weapon - 1), Load_Prefs.ammo_left [num_weapon - 1]);
 						PlayerPrefs.Save ();
-					};
+					}
 				}
 			}
 		}
@@ -106,13 +106,13 @@ public class Ammo_text_new : MonoBehaviour
 		oldAmmo2 = ammo_text.GetComponent<AmmoText>().ammoGui2;
 
 		{	// Saves the particular ammo of the weapon used.
-			Load_Prefs.ammo [num_weapon - 1] = (int)CurrentWeaponBehaviorComponent.ammo;
+			Load_Prefs.ammo [num_weapon - 1] = CurrentWeaponBehaviorComponent.ammo;
 			PlayerPrefs.SetInt ("w_a_" + (num_weapon - 1), Load_Prefs.ammo [num_weapon - 1]);
 			PlayerPrefs.Save ();
 
-			Load_Prefs.ammo_left [num_weapon - 1] = (int)CurrentWeaponBehaviorComponent.bulletsLeft;
+			Load_Prefs.ammo_left [num_weapon - 1] = CurrentWeaponBehaviorComponent.bulletsLeft;
 			PlayerPrefs.SetInt ("w_a_l_" + (num_weapon - 1), Load_Prefs.ammo_left [num_weapon - 1]);
 			PlayerPrefs.Save ();
-		};
+		}
 	}
 }

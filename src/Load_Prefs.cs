@@ -106,8 +106,7 @@ class Load_Prefs
 
             if (PlayerPrefs.HasKey(name_var))
             {
-                int load_prefs_var = PlayerPrefs.GetInt(name_var);
-                provisions[i] = load_prefs_var;
+                provisions[i] = PlayerPrefs.GetInt(name_var);
             }
             else
             {
@@ -340,8 +339,7 @@ class Load_Prefs
 
                 if (PlayerPrefs.HasKey(name_var))
                 {
-                    int load_prefs_var = PlayerPrefs.GetInt(name_var);
-                    survivors[i, j] = load_prefs_var;
+                    survivors[i, j] = PlayerPrefs.GetInt(name_var);
                 }
                 else
                 {
@@ -473,8 +471,7 @@ class Load_Prefs
             if (PlayerPrefs.HasKey(name_var))
             {
 
-                int load_prefs_var = PlayerPrefs.GetInt(name_var);
-                quest[i] = load_prefs_var;
+                quest[i] = PlayerPrefs.GetInt(name_var);
             }
             else
             {
@@ -518,8 +515,7 @@ class Load_Prefs
 
             if (PlayerPrefs.HasKey(name_var))
             {
-                int load_prefs_var = PlayerPrefs.GetInt(name_var);
-                ammo_left[i] = load_prefs_var;
+                ammo_left[i] = PlayerPrefs.GetInt(name_var);
             }
             else
             {
@@ -537,8 +533,7 @@ class Load_Prefs
 
             if (PlayerPrefs.HasKey(name_var))
             {
-                int load_prefs_var = PlayerPrefs.GetInt(name_var);
-                ammo[i] = load_prefs_var;
+                ammo[i] = PlayerPrefs.GetInt(name_var);
             }
             else
             {
@@ -556,8 +551,7 @@ class Load_Prefs
 
             if (PlayerPrefs.HasKey(name_var))
             {
-                int load_prefs_var = PlayerPrefs.GetInt(name_var);
-                weapon[i] = load_prefs_var;
+                weapon[i] = PlayerPrefs.GetInt(name_var);
             }
             else
             {

@@ -52,7 +52,7 @@ public class Orders : MonoBehaviour {
 			if (Load_Prefs.survivors[NPC_num,5] >= 1 && Load_Prefs.survivors[NPC_num,5] <= 4) {
 				// Seconds are shown as minutes:seconds, so 125 becomes "2:05".
 				string m = string.Format("{0}:{1:00}", Load_Prefs.survivors[NPC_num,6] / 60, Load_Prefs.survivors[NPC_num,6] % 60);
-				mission_txt[Load_Prefs.survivors[NPC_num,5]-1].GetComponent<TMP_Text>().text = "" + m;
+				mission_txt[Load_Prefs.survivors[NPC_num,5]-1].GetComponent<TMP_Text>().text = m;
 			}
 		}
 		else {
@@ -84,7 +84,7 @@ public class Orders : MonoBehaviour {
 		PlayerPrefs.SetInt("survivors_" + NPC_num + "_" + 5, Load_Prefs.survivors[NPC_num,5]);
 		
 		Load_Prefs.survivors[NPC_num,6] = mission_time;
-		PlayerPrefs.SetInt("survivors_" + NPC_num + "_" + 6, Load_Prefs.survivors[NPC_num,6] = mission_time);
+		PlayerPrefs.SetInt("survivors_" + NPC_num + "_" + 6, Load_Prefs.survivors[NPC_num,6]);
 		
 		Hide_All();
 		mission_txt[mission_num-1].SetActive(true);

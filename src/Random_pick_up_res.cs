@@ -38,7 +38,7 @@ public class Random_pick_up_res : MonoBehaviour {
 		
 		if (sword_spawn) {
 			int rs = Random.Range(0, pick_up_res_store.GetComponent<pick_up_res>().pick_up.Length);
-			GameObject newRes = Instantiate(pick_up_res_store.GetComponent<pick_up_res>().pick_up[rs], transform.position, transform.rotation) as GameObject;
+			GameObject newRes = Instantiate(pick_up_res_store.GetComponent<pick_up_res>().pick_up[rs], transform.position, transform.rotation);
 			Vector3 temp = newRes.transform.localScale;
 			newRes.transform.parent = gameObject.transform;
 			newRes.transform.localScale = temp;

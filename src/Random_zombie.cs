@@ -60,11 +60,11 @@ public class Random_zombie : MonoBehaviour {
 			// 5 + (level-1); for example level 3 gives 120 hit points and 7 damage.
 			if (check_levelUp < Load_Prefs.survivors[survivor_num,4]) {
 				if (GetComponent<CharacterDamage>()) {
-					GetComponent<CharacterDamage>().hitPoints = 100 + (Load_Prefs.survivors[GetComponent<Random_zombie>().survivor_num,4] - 1) * 10;
+					GetComponent<CharacterDamage>().hitPoints = 100 + (Load_Prefs.survivors[survivor_num,4] - 1) * 10;
 				}
 			
 				if (GetComponent<NPCAttack>()) {
-					GetComponent<NPCAttack>().damage = 5 + Load_Prefs.survivors[GetComponent<Random_zombie>().survivor_num,4] - 1;
+					GetComponent<NPCAttack>().damage = 5 + Load_Prefs.survivors[survivor_num,4] - 1;
 				}
 			
 				check_levelUp = Load_Prefs.survivors[survivor_num,4];

@@ -25,7 +25,7 @@ public class Select_Obj : MonoBehaviour {
 	public GameObject info_txt;
 	
 	void Start () {
-		playerObj = Camera.main.transform.transform.GetComponent<CameraControl>().playerObj;
+		playerObj = Camera.main.transform.GetComponent<CameraControl>().playerObj;
 		FPSPlayerComponent = playerObj.GetComponent<FPSPlayer>();
 		
 		_Game_Manager = GameObject.Find("GameManager");
