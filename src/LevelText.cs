@@ -28,23 +28,23 @@ public class LevelText : MonoBehaviour
 	//** BUFFS UI***
 	public GameObject Healing_UI;
 	
-	private bool check_temp;
+	private bool check_leader;
 
 	public TextMeshProUGUI Days_TMP;
 
     // Start is called before the first frame update
     void Start()
     {
-		check_temp = false;
+		check_leader = false;
 		for (int i = 0; i < 4; i++)
         {
 			// The order icons appear only if at least one slot meets both tests.
 			if(Load_Prefs.survivors[i,0] > 0 && Load_Prefs.survivors[i, 5] == 5)//lider
             {
-				check_temp = true;
+				check_leader = true;
             }
         }
-		if (check_temp)
+		if (check_leader)
 		{
 			Move_to_UI.SetActive(true);
 			Folow_me_UI.SetActive(true);
@@ -95,7 +95,7 @@ public class LevelText : MonoBehaviour
 		string TIME = string.Format("{0:00}:{1:00}", EnviroSky.instance.GameTime.Hours, EnviroSky.instance.GameTime.Minutes);
 		Days_TMP.text = "day: " + EnviroSky.instance.GameTime.Days + "  time: " + TIME;
 
-		if (check_temp)
+		if (check_leader)
 		{
 			// Icons are restyled only when the static order flag changes, not every frame.
 			if (check_Move_to_order != Move_to_order)
@@ -131,7 +131,7 @@ public class LevelText : MonoBehaviour
 					Healing_UI.SetActive(true);
 				}
 			}
-		}//if (check_temp)
+		}//if (check_leader)
 
 		if (text_pro_Tab)
 		{

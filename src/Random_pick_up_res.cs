@@ -56,13 +56,13 @@ public class Random_pick_up_res : MonoBehaviour {
 			yield return new WaitForSeconds(0.3f);
 			// The value is between 1 and 100 inclusive, so chance 30 means a 30% drop per roll,
 			// and 100 or more always drops.
-			int aaa = Random.Range(1,101);
+			int roll = Random.Range(1,101);
 			
 			// The spawner turns a random amount before each drop, so the pickups get different
 			// facings.
 			transform.Rotate(0, Random.Range(0, 360), 0);
 			
-			if (aaa <= chance) {
+			if (roll <= chance) {
 				int rs = Random.Range(0, pick_up_res_store.GetComponent<pick_up_res>().pick_up.Length);
 				if (target_spawn) {
 					Instantiate(pick_up_res_store.GetComponent<pick_up_res>().pick_up[rs], target_spawn.transform.position, target_spawn.transform.rotation);

@@ -324,9 +324,9 @@ public class UI_Weapons_Table : MonoBehaviour {
 			}
 				
 			// Marks the newly bought weapon in the current-weapon bar.
-			GameObject Cur_Weapon_GagOBJ = GameObject.Find("Cur_Weapons");
-			Cur_Weapon_GagOBJ.GetComponent<Cur_Weapons>().Hide_All_markers();
-			Cur_Weapon_GagOBJ.GetComponent<Cur_Weapons>().Show_Current_Weapon();
+			GameObject Cur_WeaponsObj = GameObject.Find("Cur_Weapons");
+			Cur_WeaponsObj.GetComponent<Cur_Weapons>().Hide_All_markers();
+			Cur_WeaponsObj.GetComponent<Cur_Weapons>().Show_Current_Weapon();
 
 			// A new grenade purchase comes with one grenade in reserve.
 			if(num == 7){
@@ -505,10 +505,10 @@ public class UI_Weapons_Table : MonoBehaviour {
 				Game_Manager.GetComponent<GameManager>().sfx2.PlayOneShot(Game_Manager.GetComponent<GameManager>().sfx2.clip);
 			}
 
-			GameObject Cur_Weapon_GagOBJ = GameObject.Find("Cur_Weapons");
+			GameObject Cur_WeaponsObj = GameObject.Find("Cur_Weapons");
 			// This call is skipped when no "Cur_Weapons" object is in the scene.
-			if (Cur_Weapon_GagOBJ) {
-				Cur_Weapon_GagOBJ.GetComponent<Cur_Weapons>().Update_Status_Weapon();
+			if (Cur_WeaponsObj) {
+				Cur_WeaponsObj.GetComponent<Cur_Weapons>().Update_Status_Weapon();
 			}
 
 			CurrentWeaponBehaviorComponent = FPS_Weapons.GetComponent<PlayerWeapons>().weaponOrder[num].GetComponent<WeaponBehavior>();
